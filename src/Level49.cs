@@ -1,0 +1,103 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Level49 : MonoBehaviour
+{
+    public Animator anim;
+    public Animator leftAnim;
+    public Animator lift;
+    public GameObject underTopWind;
+    public GameObject platform;
+    public GameObject rock;
+    public GameObject leftWind;
+    public GameObject podstawka;
+    public GameObject cup;
+    public GameObject spike;
+    public GameObject bela;
+    public static bool[] butonsC = new bool[7]; //0 left   1topLeft     2 topRight      3BallRight     4Box     5Middle
+
+
+
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        anim.enabled = false;
+        underTopWind.SetActive(false);
+        platform.SetActive(false);
+        rock.SetActive(false);
+        lift.enabled = false;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (butonsC[2] == true)
+        {
+            anim.enabled = true;
+            underTopWind.SetActive(true);
+            butonsC[2] = false;
+        }
+
+        if (butonsC[5] == true)
+        {
+            StartCoroutine(DropPlatform());
+            butonsC[5] = false;
+
+        }
+        if (butonsC[4] == true)
+        {
+            StartCoroutine(DropRock());
+            butonsC[4] = false;
+        }
+
+        if (butonsC[6] == true)
+        {
+            platform.SetActive(false);
+            rock.SetActive(false);
+            leftWind.SetActive(false);
+            leftAnim.enabled = false;
+            butonsC[6] = false;
+            podstawka.SetActive(false);
+            underTopWind.SetActive(false);
+            anim.enabled = false;
+        }
+
+        if (butonsC[0] == true)
+        {
+            lift.enabled = true;
+            butonsC[0] = false;
+        }
+
+        if (butonsC[3] == true)
+        {
+            cup.SetActive(false);
+            spike.SetActive(true);
+            butonsC[3] = false;
+        }
+
+        if (butonsC[1]==true)
+        {
+            bela.SetActive(false);
+            butonsC[1] = false;
+        }
+    }
+
+    IEnumerator DropPlatform()
+    {
+        yield return new WaitForSeconds(1.0f);
+        platform.SetActive(true);
+    }
+
+    IEnumerator DropRock()
+    {
+        yield return new WaitForSeconds(1.1f);
+        rock.SetActive(true);
+    }
+
+
+
+
+
+}
