@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ScreenShot : MonoBehaviour
+{
+    public static bool endGameS = false;
+}
