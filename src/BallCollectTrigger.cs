@@ -4,8 +4,6 @@ public class BallCollectTrigger : MonoBehaviour
 {
     public GameObject ball;
 
-    private GameManager gm = new GameManager();
-
     /// <summary>
     /// Destroys the referenced ball, not the entering collider, then reactivates buttons.
     /// </summary>
@@ -15,7 +13,7 @@ public class BallCollectTrigger : MonoBehaviour
         {
             Destroy(ball);
 
-            gm.ActivateButtons();
+            GameManager.Instance.ActivateButtons();
         }
     }
  

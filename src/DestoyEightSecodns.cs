@@ -17,8 +17,8 @@ public class DestoyEightSecodns : MonoBehaviour
     }
 
     IEnumerator DestroyB(){
-        // The delay is 12 seconds, after which the object removes itself.
-        yield return new WaitForSeconds(12);
+        // The delay is 8 seconds, after which the object removes itself.
+        yield return new WaitForSeconds(8);
         Destroy(this.gameObject);
     }
 }
