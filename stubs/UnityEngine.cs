@@ -118,7 +118,7 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
-            var active = Engine.ActiveParts(this);
+            var active = value ? null : Engine.ActiveParts(this);
             activeSelf = value;
             if (value) Engine.Wake(this);
             else Engine.Disable(active);
@@ -294,7 +294,7 @@ namespace UnityEngine
 
         internal static void Disable(List<GameObject> parts)
         {
-            foreach (var p in parts.Where(p => !p.activeInHierarchy || p.destroyed))
+            foreach (var p in parts)
             {
                 routines.RemoveAll(r => r.owner.go == p);
                 foreach (var b in p.components.OfType<MonoBehaviour>().ToList())
