@@ -47,9 +47,9 @@ public class StarAnim : MonoBehaviour
     }
     public void ThrowStarsThree()
     {
-        Instantiate(go, threeLeft.transform.position, twoLeft.transform.rotation);
-        Instantiate(go, threeUp.transform.position, twoUp.transform.rotation);
-        Instantiate(go, threeRight.transform.position, twoRight.transform.rotation);
+        Instantiate(go, threeLeft.transform.position, threeLeft.transform.rotation);
+        Instantiate(go, threeUp.transform.position, threeUp.transform.rotation);
+        Instantiate(go, threeRight.transform.position, threeRight.transform.rotation);
     }
     /// <summary>
     /// Has effect only when run through StartCoroutine. number must index sounds, or an

@@ -102,11 +102,13 @@ public class GameTests
     public void WinStarsArePushedAlongTheirUpAndEachSoundPlaysBriefly()
     {
         Play.Level(1);
+        Engine.Named("ThreeLeft").transform.rotation = Quaternion.Euler(0, 0, 60);
         Play.Do("event StarAnim ThrowStars", "event StarAnim ThrowStarsTwo", "event StarAnim ThrowStarsThree");
         var stars = Engine.All<StarScript>().ToList();
         Assert.Equal(9, stars.Count);
         Assert.All(stars, s => Assert.Equal((s.transform.up * 300).ToString(), s.rb.totalForce.ToString()));
         Assert.Equal(3, stars.Count(s => s.rb.totalForce.x < -100));
+        Assert.Single(stars, s => s.rb.totalForce.x < -200);
         Play.Do("event StarAnim PlaySound 1");
         Assert.True(Play.Active("StarSound1"));
         Play.Do("wait 1.2");
