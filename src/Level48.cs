@@ -27,8 +27,11 @@ public class Level48 : MonoBehaviour
             fan.enabled = true;
             wind.SetActive(true);
             Level45.isTriggered = true;
-            Destroy(button.gameObject);
-            GameObject buttonPush = Instantiate(buttonPushed, button.transform.position, button.transform.rotation) as GameObject;
+            if (button != null)
+            {
+                Destroy(button.gameObject);
+                GameObject buttonPush = Instantiate(buttonPushed, button.transform.position, button.transform.rotation) as GameObject;
+            }
         }
 
         if(col.tag=="rock")
