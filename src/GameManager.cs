@@ -393,6 +393,10 @@ public class GameManager : MonoBehaviour
         {
             bv.Destroy();
         }
+        if (interstitial != null)
+        {
+            interstitial.Destroy();
+        }
         Debug.Log("Przegrana");
         UnityEngine.Object.Destroy(actualLevel);
     }

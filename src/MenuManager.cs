@@ -147,13 +147,14 @@ public class MenuManager : MonoBehaviour
         
     }
     /// <summary>
-    /// Creates a top banner for bannerId and hides it at once.
+    /// Creates a top banner for bannerId, hides it at once and releases it.
     /// </summary>
     private void HideBannerAd()
     {
         AdRequest request = new AdRequest.Builder().Build();
         BannerView bannerView = new BannerView(bannerId, AdSize.SmartBanner, AdPosition.Top);
         bannerView.Hide();
+        bannerView.Destroy();
     }
     public void ShowPremium()
     {

@@ -49,6 +49,8 @@ namespace GoogleMobileAds.Api
             loaded = false;
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
+
+        public void Destroy() => loaded = false;
     }
 }
 
