@@ -17,7 +17,7 @@ public class GooglePlayGamesScript : MonoBehaviour
     public static void AddScoreToLeaderboard(string leaderboardId, long score)
     {
         Social.ReportScore(score, leaderboardId, delegate (bool succes) {
-            Debug.Log("dało rade");
+            Debug.Log(succes ? "dało rade" : "nie dało rady");
             return;
         });
     }
@@ -25,7 +25,7 @@ public class GooglePlayGamesScript : MonoBehaviour
     private void SignIn()
     {
         Social.localUser.Authenticate(delegate (bool success) {
-            Debug.Log("logged");
+            Debug.Log(success ? "logged" : "not logged");
         });
     }
 

@@ -202,7 +202,7 @@ public class LevelManager : MonoBehaviour
     {
         Social.ReportScore(score, "LEADERBOARD_ID", delegate (bool succes)
         {
-            Debug.Log("Reported score" + score);
+            Debug.Log((succes ? "Reported score" : "Score not reported") + score);
         });
 
     }
@@ -241,7 +241,7 @@ public class LevelManager : MonoBehaviour
     public void UnlockAchievement(string achievementID)
     {
         Social.ReportProgress(achievementID, 100.0f, delegate (bool succes) {
-            Debug.Log("Achievement Unlocked");
+            Debug.Log(succes ? "Achievement Unlocked" : "Achievement not unlocked");
         });
 
     }

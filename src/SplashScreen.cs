@@ -31,7 +31,7 @@ public class SplashScreen : MonoBehaviour
         DontDestroyOnLoad(sound);
         Social.localUser.Authenticate((bool succes) =>
         {
-            Debug.Log("Działa");
+            Debug.Log(succes ? "Działa" : "Nie działa");
             return;
         });
         PlayGamesPlatform.InitializeInstance(new PlayGamesClientConfiguration.Builder().Build());
@@ -51,7 +51,7 @@ public class SplashScreen : MonoBehaviour
         Social.CreateLeaderboard();
         Social.localUser.Authenticate((bool success) =>
         {
-            Debug.Log("logged");
+            Debug.Log(success ? "logged" : "not logged");
         });
     }
     public void StopMusic()
