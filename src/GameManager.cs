@@ -97,7 +97,7 @@ public class GameManager : MonoBehaviour
         endGame = false; // koniec gry o numerze i
         hasFailed = false;
         textLvl.text = PlayerPrefs.GetInt("level").ToString(); // ustawienie numeru poziomu w lewym gornym rogu
-        actualLevel = Instantiate(levels[PlayerPrefs.GetInt("level")]) as GameObject;
+        actualLevel = Instantiate(levels[PlayerPrefs.GetInt("level")]);
         temp = PlayerPrefs.GetInt("level");
         textPro.SetText(PlayerPrefs.GetInt("level").ToString());
         CanonScript.isLoaded = false;
@@ -152,7 +152,7 @@ public class GameManager : MonoBehaviour
         DeactivateButtons();
         MenuManager.showPanel = true;
         SceneManager.LoadScene("Menu");
-        UnityEngine.Object.Destroy(actualLevel);
+        Destroy(actualLevel);
     }
 
     public void BackToList()
@@ -398,7 +398,7 @@ public class GameManager : MonoBehaviour
             interstitial.Destroy();
         }
         Debug.Log("Przegrana");
-        UnityEngine.Object.Destroy(actualLevel);
+        Destroy(actualLevel);
     }
 
 

@@ -13,7 +13,7 @@ public class IdeCanon : MonoBehaviour
     IEnumerator Launch()
     {
         yield return new WaitForSeconds(3.0f);
-        GameObject thrownObject = Instantiate(rock, launchPlace.transform.position, launchPlace.transform.rotation) as GameObject;
+        Instantiate(rock, launchPlace.transform.position, launchPlace.transform.rotation);
         StartCoroutine(Launch());
     }
 

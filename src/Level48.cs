@@ -29,8 +29,8 @@ public class Level48 : MonoBehaviour
             Level45.isTriggered = true;
             if (button != null)
             {
-                Destroy(button.gameObject);
-                GameObject buttonPush = Instantiate(buttonPushed, button.transform.position, button.transform.rotation) as GameObject;
+                Destroy(button);
+                Instantiate(buttonPushed, button.transform.position, button.transform.rotation);
             }
         }
 

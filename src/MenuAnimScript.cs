@@ -27,13 +27,13 @@ public class MenuAnimScript : MonoBehaviour
         
         cnt = 0;
         tmp = transform.position;
-        distance = Vector3.Distance(tmp, transform.transform.position);
+        distance = Vector3.Distance(tmp, transform.position);
     }
 
     // Update is called once per frame
     void Update()
     {
-        distance = Vector3.Distance(tmp, transform.transform.position);
+        distance = Vector3.Distance(tmp, transform.position);
 
         // Drops a copy each time the object has moved more than 0.04 units since the last drop,
         // leaving a trail.

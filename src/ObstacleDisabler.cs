@@ -9,7 +9,7 @@ public class ObstacleDisabler : MonoBehaviour
     {
         // Body is always replaced by this object's own Rigidbody2D, so any Inspector value is
         // ignored.
-        Body = GetComponent<Rigidbody2D>() as Rigidbody2D;
+        Body = GetComponent<Rigidbody2D>();
 
     }
 
