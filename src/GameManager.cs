@@ -54,13 +54,13 @@ public class GameManager : MonoBehaviour
     public Text wText; // "Wygrana!""
 
     public static GameManager Instance { get; set; }
-    private int temp; // numer poziomu
+    private int level; // numer poziomu
     private int cntToAd = 0; //do wyswietlania reklam
 
     public TextMeshProUGUI textPro;
     public TextMeshProUGUI caption; /// caption
     public TextMeshProUGUI time; //timer
-    private float tim = 0.0f;//czas do ukonczenia poziomu
+    private float levelTime = 0.0f;//czas do ukonczenia poziomu
     public float[] czasy=new float[51] { 0f,5f,8f,6f,6f,10f,11f,4f,11f,8f,15f,55f,6f,5f,16f,8f,10f,14f,10f,
                                         25f,8f,16f,31f,8f,19f,4f,11f,34f,17f,33f,17f,11f,9f,8f,10f,15f,25f,
                                         16f,14f,8f,8f,16f,15f,30f,11f,25f,14f,21f,45f,30f,36f}; // czasy wykonywania poziomu
@@ -68,7 +68,7 @@ public class GameManager : MonoBehaviour
 
     public static int drawCnt = 0;
     private InterstitialAd interstitial;
-    private BannerView bv;
+    private BannerView bannerView;
     public GameObject mousePointer;
     float[] scoreAtLevels = new float[51];
 
@@ -98,10 +98,10 @@ public class GameManager : MonoBehaviour
         hasFailed = false;
         textLvl.text = PlayerPrefs.GetInt("level").ToString(); // ustawienie numeru poziomu w lewym gornym rogu
         actualLevel = Instantiate(levels[PlayerPrefs.GetInt("level")]);
-        temp = PlayerPrefs.GetInt("level");
+        level = PlayerPrefs.GetInt("level");
         textPro.SetText(PlayerPrefs.GetInt("level").ToString());
         CanonScript.isLoaded = false;
-        tim = 0.0f;
+        levelTime = 0.0f;
         drawCnt = 0;
         HandScript.hasEnded = false;
         panelLoose.SetActive(false);
@@ -120,9 +120,9 @@ public class GameManager : MonoBehaviour
         }
         else
         {
-            if (bv != null)
+            if (bannerView != null)
             { 
-                bv.Destroy();
+                bannerView.Destroy();
             }
         }
     }
@@ -132,7 +132,7 @@ public class GameManager : MonoBehaviour
     {
         if (endGame == false)
         {
-            tim += Time.deltaTime;
+            levelTime += Time.deltaTime;
         }
 
         if (Input.GetKey(KeyCode.Escape))
@@ -260,9 +260,9 @@ public class GameManager : MonoBehaviour
         }
     }
 
-    public void RequestVideoAd(string iD)
+    public void RequestVideoAd(string adUnitId)
     {
-        this.interstitial = new InterstitialAd(iD);
+        this.interstitial = new InterstitialAd(adUnitId);
         AdRequest request = new AdRequest.Builder().Build();
 
         interstitial.OnAdClosed += Interstitial_OnAdClosed;
@@ -300,8 +300,8 @@ public class GameManager : MonoBehaviour
     {
         HandScript.hasEnded = true;
         hint.SetActive(false);
-        string G = string.Empty; //trzyma o ile masz gwiazdek w dany poziomie;
-        int temp = PlayerPrefs.GetInt("level");
+        string stars = string.Empty; //trzyma o ile masz gwiazdek w dany poziomie;
+        int level = PlayerPrefs.GetInt("level");
         drawing.SetActive(false);
         if (PlayerPrefs.GetInt("level") > PlayerPrefs.GetInt("progress"))//zapisanie naszego progress
         {
@@ -309,35 +309,35 @@ public class GameManager : MonoBehaviour
         }
 
 
-        if (tim <= czasy[temp])
+        if (levelTime <= czasy[level])
         {
-            G = "3_3";
+            stars = "3_3";
             trigger = "3_3";
             Debug.Log(trigger);
             PlayerPrefs.SetInt("score", PlayerPrefs.GetInt("score") + 3);
         }
-        else if (tim > czasy[temp] && tim <= czasy[temp] * 2)
+        else if (levelTime > czasy[level] && levelTime <= czasy[level] * 2)
         {
-            G = "2_3";
+            stars = "2_3";
             trigger = "2_3";
             Debug.Log(trigger);
             PlayerPrefs.SetInt("score", PlayerPrefs.GetInt("score") + 2);
         }
-        else if (tim > czasy[temp] * 1.3f && tim <= czasy[temp] * 3)
+        else if (levelTime > czasy[level] * 1.3f && levelTime <= czasy[level] * 3)
         {
-            G = "1_3";
+            stars = "1_3";
             trigger = "1_3";
 
             Debug.Log(trigger);
             PlayerPrefs.SetInt("score", PlayerPrefs.GetInt("score") + 1);
         }
-        else if (tim > czasy[temp] * 3)
+        else if (levelTime > czasy[level] * 3)
         {
-            G = "0_3";
+            stars = "0_3";
             Debug.Log("0gwiazdki");
         }
-        PlayerPrefs.SetString(PlayerPrefs.GetInt("level").ToString() + "G", G);
-        LevelManager.lvlPassed[temp] = true;
+        PlayerPrefs.SetString(PlayerPrefs.GetInt("level").ToString() + "G", stars);
+        LevelManager.lvlPassed[level] = true;
         StartCoroutine(AtFinish());
         endGame = false;
         CheckAchievementCondition(PlayerPrefs.GetInt("level"));
@@ -355,11 +355,11 @@ public class GameManager : MonoBehaviour
 
     }
 
-    public void ShowBannerAd(string iD)
+    public void ShowBannerAd(string adUnitId)
     {
         AdRequest request = new AdRequest.Builder().Build();
-        bv = new BannerView(iD, AdSize.SmartBanner, AdPosition.Top);
-        bv.LoadAd(request);
+        bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Top);
+        bannerView.LoadAd(request);
     }
 
     public void CheckAchievementCondition(int level)
@@ -389,9 +389,9 @@ public class GameManager : MonoBehaviour
     private void OnDisable() 
     {
         Debug.Log("Usunięto reklamę");
-        if (bv != null)
+        if (bannerView != null)
         {
-            bv.Destroy();
+            bannerView.Destroy();
         }
         if (interstitial != null)
         {

@@ -34,7 +34,7 @@ public class LevelManager : MonoBehaviour
     public static float xForce;
     public static LevelManager Instance { get; set; }
     public TextMesh textM; // ta skrzynka z wynikiem
-    private BannerView bv;
+    private BannerView bannerView;
     public Button[] butComponent;//plansze foregrounds
 
 
@@ -49,9 +49,9 @@ public class LevelManager : MonoBehaviour
     void Start()
     {
         Screen.orientation = ScreenOrientation.LandscapeLeft;
-        Vector3 tmp = gameOb.transform.position;
-        tmp.x = PlayerPrefs.GetInt("acPos");
-        gameOb.transform.position = tmp;
+        Vector3 position = gameOb.transform.position;
+        position.x = PlayerPrefs.GetInt("acPos");
+        gameOb.transform.position = position;
         NavBtnsCheck();
 
         if (PlayerPrefs.GetString("1G").Equals(string.Empty))
@@ -97,9 +97,9 @@ public class LevelManager : MonoBehaviour
         }
         else
         {
-            if (bv != null)
+            if (bannerView != null)
             {
-                bv.Destroy();
+                bannerView.Destroy();
             }
         }
     }
@@ -158,10 +158,10 @@ public class LevelManager : MonoBehaviour
         {
             if (gameOb.transform.position.x < 0)
             {
-                Vector3 tmpie = gameOb.transform.position;
-                tmpie.x = tmpie.x + 18.0f;
-                gameOb.transform.position = tmpie;
-                PlayerPrefs.SetInt("acPos", (int)tmpie.x);
+                Vector3 position = gameOb.transform.position;
+                position.x = position.x + 18.0f;
+                gameOb.transform.position = position;
+                PlayerPrefs.SetInt("acPos", (int)position.x);
             }
 
         }
@@ -169,10 +169,10 @@ public class LevelManager : MonoBehaviour
         {
             if (gameOb.transform.position.x > -90.0f)
             {
-                Vector3 tmpie = gameOb.transform.position;
-                tmpie.x = tmpie.x - 18.0f;
-                gameOb.transform.position = tmpie;
-                PlayerPrefs.SetInt("acPos", (int)tmpie.x);
+                Vector3 position = gameOb.transform.position;
+                position.x = position.x - 18.0f;
+                gameOb.transform.position = position;
+                PlayerPrefs.SetInt("acPos", (int)position.x);
             }
         }
 
@@ -231,11 +231,11 @@ public class LevelManager : MonoBehaviour
     }
 
 
-    public void ShowBannerAd(string iD)
+    public void ShowBannerAd(string adUnitId)
     {
         AdRequest request = new AdRequest.Builder().Build();
-        bv = new BannerView(iD, AdSize.SmartBanner, AdPosition.Top);
-        bv.LoadAd(request);
+        bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Top);
+        bannerView.LoadAd(request);
     }
 
     public void UnlockAchievement(string achievementID)
@@ -246,19 +246,19 @@ public class LevelManager : MonoBehaviour
 
     }
 
-    public void CheckStarAchievement(int scor)
+    public void CheckStarAchievement(int score)
     {
-        if(scor>=50 && scor <100)
+        if(score>=50 && score <100)
         {
             UnlockAchievement("ACHIEVEMENT_STARS_50_ID");
         }
 
-        if (scor >= 100 && scor < 150)
+        if (score >= 100 && score < 150)
         {
             UnlockAchievement("ACHIEVEMENT_STARS_100_ID");
         }
 
-        if (scor == 150)
+        if (score == 150)
         {
             UnlockAchievement("ACHIEVEMENT_STARS_150_ID");
         }
@@ -266,9 +266,9 @@ public class LevelManager : MonoBehaviour
 
     private void OnDisable()
     {
-        if (bv != null)
+        if (bannerView != null)
         {
-            bv.Destroy();
+            bannerView.Destroy();
         }
     }
 
