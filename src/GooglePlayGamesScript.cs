@@ -16,8 +16,8 @@ public class GooglePlayGamesScript : MonoBehaviour
 
     public static void AddScoreToLeaderboard(string leaderboardId, long score)
     {
-        Social.ReportScore(score, leaderboardId, delegate (bool succes) {
-            Debug.Log(succes ? "dało rade" : "nie dało rady");
+        Social.ReportScore(score, leaderboardId, delegate (bool success) {
+            Debug.Log(success ? "dało rade" : "nie dało rady");
             return;
         });
     }

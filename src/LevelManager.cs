@@ -200,9 +200,9 @@ public class LevelManager : MonoBehaviour
 
     public void ReportScore(int score)
     {
-        Social.ReportScore(score, "LEADERBOARD_ID", delegate (bool succes)
+        Social.ReportScore(score, "LEADERBOARD_ID", delegate (bool success)
         {
-            Debug.Log((succes ? "Reported score" : "Score not reported") + score);
+            Debug.Log((success ? "Reported score" : "Score not reported") + score);
         });
 
     }
@@ -240,8 +240,8 @@ public class LevelManager : MonoBehaviour
 
     public void UnlockAchievement(string achievementID)
     {
-        Social.ReportProgress(achievementID, 100.0f, delegate (bool succes) {
-            Debug.Log(succes ? "Achievement Unlocked" : "Achievement not unlocked");
+        Social.ReportProgress(achievementID, 100.0f, delegate (bool success) {
+            Debug.Log(success ? "Achievement Unlocked" : "Achievement not unlocked");
         });
 
     }

@@ -29,9 +29,9 @@ public class SplashScreen : MonoBehaviour
         // Keeps the music object across scene loads even while inactive, so StartMusic can
         // re-enable it later.
         DontDestroyOnLoad(sound);
-        Social.localUser.Authenticate((bool succes) =>
+        Social.localUser.Authenticate((bool success) =>
         {
-            Debug.Log(succes ? "Działa" : "Nie działa");
+            Debug.Log(success ? "Działa" : "Nie działa");
             return;
         });
         PlayGamesPlatform.InitializeInstance(new PlayGamesClientConfiguration.Builder().Build());
