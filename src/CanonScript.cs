@@ -16,7 +16,7 @@ public class CanonScript : MonoBehaviour
     public int canonNumber;
 
     public static int touched;
-    public static int tmp;
+    public static int lastCanonNumber;
 
     
 
@@ -24,8 +24,8 @@ public class CanonScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Every cannon overwrites tmp each frame, so it holds whichever updated last.
-        tmp = canonNumber;
+        // Every cannon overwrites lastCanonNumber each frame, so it holds whichever updated last.
+        lastCanonNumber = canonNumber;
 
         // A ball shows the button only on the cannon it entered. A loaded rock shows it on every
         // cannon, since rockLoaded is shared.

@@ -13,7 +13,7 @@ public class MenuAnimScript : MonoBehaviour
     /// <summary>
     /// Position where the last copy was dropped.
     /// </summary>
-    private Vector3 tmp;
+    private Vector3 lastDropPosition;
     private float distance;
     public Rigidbody2D rb;
 
@@ -26,14 +26,14 @@ public class MenuAnimScript : MonoBehaviour
         rb.isKinematic = true;
         
         cnt = 0;
-        tmp = transform.position;
-        distance = Vector3.Distance(tmp, transform.position);
+        lastDropPosition = transform.position;
+        distance = Vector3.Distance(lastDropPosition, transform.position);
     }
 
     // Update is called once per frame
     void Update()
     {
-        distance = Vector3.Distance(tmp, transform.position);
+        distance = Vector3.Distance(lastDropPosition, transform.position);
 
         // Drops a copy each time the object has moved more than 0.04 units since the last drop,
         // leaving a trail.
@@ -44,7 +44,7 @@ public class MenuAnimScript : MonoBehaviour
             // one.
             obj = Instantiate(obj, transform.position, transform.rotation);
             obj.transform.parent = newParent.transform;
-            tmp = transform.position;
+            lastDropPosition = transform.position;
             cnt = cnt + 1;
            
             

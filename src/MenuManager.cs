@@ -16,7 +16,7 @@ public class MenuManager : MonoBehaviour
     public GameObject premPanel;
     public GameObject prem;
     public GameObject premBut;
-    private GameObject tmpl;
+    private GameObject spawnedAnim;
     private bool isPlaying = true;
     public Button[] buttons;
     public Image speaker;
@@ -24,7 +24,7 @@ public class MenuManager : MonoBehaviour
     public static bool canSpawn = false;
     public static bool showPanel = false;
 
-    private int cnt = 5;
+    private int animIndex = 5;
 
     int isMusicPlay;
     public int rating;
@@ -120,28 +120,29 @@ public class MenuManager : MonoBehaviour
     public void EnableRatePanel()
     {
         ratePanel.SetActive(true);
-        // tmpl is the intro animation SpawnAnim created last; it is destroyed and every button
+        // spawnedAnim is the intro animation SpawnAnim created last; it is destroyed and every button
         // disabled while the rating panel shows.
-        Destroy(tmpl.gameObject);
+        Destroy(spawnedAnim);
         canSpawn = false;
         ActivateBtns(false);
     }
     /// <summary>
-    /// Spawns anims[cnt], then advances cnt and wraps to 0 after the last entry. cnt starts at 5,
-    /// so with 8 entries the order is 5, 6, 7, 0, 1; anims needs more than five entries.
+    /// Spawns anims[animIndex], then advances animIndex and wraps to 0 after the last entry.
+    /// animIndex starts at 5, so with 8 entries the order is 5, 6, 7, 0, 1; anims needs more than
+    /// five entries.
     /// </summary>
     public void SpawnAnim()
     {
         canSpawn = false;
-        tmpl = Instantiate(anims[cnt], anims[cnt].transform.position, anims[cnt].transform.rotation);
-        if (cnt >= anims.Length-1)
+        spawnedAnim = Instantiate(anims[animIndex], anims[animIndex].transform.position, anims[animIndex].transform.rotation);
+        if (animIndex >= anims.Length-1)
         {
-            cnt = 0;
+            animIndex = 0;
             return;
         }
         else
         {
-            cnt++;
+            animIndex++;
         }
         
         
@@ -185,11 +186,11 @@ public class MenuManager : MonoBehaviour
     /// <summary>
     /// Gives every button the same interactable state.
     /// </summary>
-    public void ActivateBtns(bool tmp)
+    public void ActivateBtns(bool interactable)
     {
         for (int i = 0; i < buttons.Length; i++)
         {
-            buttons[i].interactable = tmp;
+            buttons[i].interactable = interactable;
         }
     }
 }
