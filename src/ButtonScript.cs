@@ -44,15 +44,15 @@ public class ButtonScript : MonoBehaviour
             
             if (col.tag == "baloon")
             {
-                // baloonNum must be a valid index into Level49.butonsC.
-                Level49.butonsC[baloonNum] = true;
+                // baloonNum must be a valid index into Level49.pushedButtons.
+                Level49.pushedButtons[baloonNum] = true;
                 Instantiate(pushedButton, this.transform.position, this.transform.rotation);
                 Destroy(this.gameObject);
             }
             // A rock marks the button as pressed without spawning the pushed sprite.
             if (col.tag == "rock")
             {
-                Level49.butonsC[baloonNum] = true;
+                Level49.pushedButtons[baloonNum] = true;
             
                 Destroy(this.gameObject);
             }

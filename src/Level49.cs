@@ -15,7 +15,7 @@ public class Level49 : MonoBehaviour
     public GameObject cup;
     public GameObject spike;
     public GameObject bela;
-    public static bool[] butonsC = new bool[7]; //0 left   1topLeft     2 topRight      3BallRight     4Box     5Middle
+    public static bool[] pushedButtons = new bool[7]; //0 left   1topLeft     2 topRight      3BallRight     4Box     5Middle
 
 
 
@@ -33,54 +33,54 @@ public class Level49 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (butonsC[2] == true)
+        if (pushedButtons[2] == true)
         {
             anim.enabled = true;
             underTopWind.SetActive(true);
-            butonsC[2] = false;
+            pushedButtons[2] = false;
         }
 
-        if (butonsC[5] == true)
+        if (pushedButtons[5] == true)
         {
             StartCoroutine(DropPlatform());
-            butonsC[5] = false;
+            pushedButtons[5] = false;
 
         }
-        if (butonsC[4] == true)
+        if (pushedButtons[4] == true)
         {
             StartCoroutine(DropRock());
-            butonsC[4] = false;
+            pushedButtons[4] = false;
         }
 
-        if (butonsC[6] == true)
+        if (pushedButtons[6] == true)
         {
             platform.SetActive(false);
             rock.SetActive(false);
             leftWind.SetActive(false);
             leftAnim.enabled = false;
-            butonsC[6] = false;
+            pushedButtons[6] = false;
             podstawka.SetActive(false);
             underTopWind.SetActive(false);
             anim.enabled = false;
         }
 
-        if (butonsC[0] == true)
+        if (pushedButtons[0] == true)
         {
             lift.enabled = true;
-            butonsC[0] = false;
+            pushedButtons[0] = false;
         }
 
-        if (butonsC[3] == true)
+        if (pushedButtons[3] == true)
         {
             cup.SetActive(false);
             spike.SetActive(true);
-            butonsC[3] = false;
+            pushedButtons[3] = false;
         }
 
-        if (butonsC[1]==true)
+        if (pushedButtons[1]==true)
         {
             bela.SetActive(false);
-            butonsC[1] = false;
+            pushedButtons[1] = false;
         }
     }
 

@@ -2,20 +2,20 @@ using UnityEngine;
 
 public class boxLvl9 : MonoBehaviour
 {
-    public static bool isTrigered = false;
+    public static bool isTriggered = false;
     public Animator anim;
 
     // Start is called before the first frame update
     void Start()
     {
         // The static flag outlives the scene, so it is reset on each start.
-        isTrigered = false;
+        isTriggered = false;
     }
 
     // Update is called once per frame
     void Update()
     {
-      if(isTrigered == true){
+      if(isTriggered == true){
           anim.SetTrigger("box");
       }
     }

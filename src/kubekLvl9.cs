@@ -21,7 +21,7 @@ public class kubekLvl9 : MonoBehaviour
         if (collision.tag == "ball")
         {
             anim.SetTrigger("kubek");
-            boxLvl9.isTrigered = true;
+            boxLvl9.isTriggered = true;
 
         }
 

@@ -14,7 +14,7 @@ public class MechanicsTests
         fake.anim = Play.Anim(fake);
         var box = Play.Add<boxLvl9>();
         box.anim = Play.Anim(box);
-        boxLvl9.isTrigered = true;
+        boxLvl9.isTriggered = true;
         Host.Frames(0);
         Assert.Empty(box.anim.triggers);
 
@@ -225,7 +225,7 @@ public class MechanicsTests
         Assert.True(level.bela.activeSelf);
         Assert.NotNull(Engine.Named("Button1"));
 
-        Level49.butonsC[1] = Level49.butonsC[3] = Level49.butonsC[4] = Level49.butonsC[5] = true;
+        Level49.pushedButtons[1] = Level49.pushedButtons[3] = Level49.pushedButtons[4] = Level49.pushedButtons[5] = true;
         Host.Frames(0);
         Assert.False(level.bela.activeSelf || level.cup.activeSelf);
         Assert.True(level.spike.activeSelf);
@@ -235,7 +235,7 @@ public class MechanicsTests
         Host.Frames(0.1f);
         Assert.True(level.rock.activeSelf);
 
-        Level49.butonsC[6] = true;
+        Level49.pushedButtons[6] = true;
         Host.Frames(0);
         Assert.False(level.platform.activeSelf || level.rock.activeSelf || level.leftWind.activeSelf || level.podstawka.activeSelf || level.underTopWind.activeSelf);
         Assert.False(level.leftAnim.enabled || level.anim.enabled);

@@ -16,7 +16,7 @@ static class Play
         CanonScript.isLoaded = CanonScript.rockLoaded = false;
         MenuManager.showPanel = false;
         Finish.hasEnded = RotatingRockTrigger.rot = TriggerScript.isTriggered = Level45.isTriggered = false;
-        Array.Clear(Level49.butonsC);
+        Array.Clear(Level49.pushedButtons);
         typeof(IAPManager).GetField("m_StoreController", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
     }
 
