@@ -23,15 +23,15 @@ public class ButtonScript : MonoBehaviour
         
     }
 
-    private void OnTriggerEnter2D(Collider2D col)
+    private void OnTriggerEnter2D(Collider2D collision)
     {
 
         // Only levels 42 and 49 react; on other saved levels every trigger is ignored.
         if (PlayerPrefs.GetInt("level") == 42)
         {
-            if (col.tag == "draw")
+            if (collision.tag == "draw")
             {
-                col.isTrigger = false;
+                collision.isTrigger = false;
                 Destroy(this.gameObject);
                 // Destroy is deferred to frame end, so this transform is still readable here.
                 Instantiate(pushedButton, this.gameObject.transform.position, this.gameObject.transform.rotation);
@@ -42,7 +42,7 @@ public class ButtonScript : MonoBehaviour
         if (PlayerPrefs.GetInt("level") == 49)
         {
             
-            if (col.tag == "baloon")
+            if (collision.tag == "baloon")
             {
                 // baloonNum must be a valid index into Level49.pushedButtons.
                 Level49.pushedButtons[baloonNum] = true;
@@ -50,7 +50,7 @@ public class ButtonScript : MonoBehaviour
                 Destroy(this.gameObject);
             }
             // A rock marks the button as pressed without spawning the pushed sprite.
-            if (col.tag == "rock")
+            if (collision.tag == "rock")
             {
                 Level49.pushedButtons[baloonNum] = true;
             

@@ -9,16 +9,16 @@ public class lvl17 : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        StartCoroutine(numerator());
+        StartCoroutine(Blink());
     }
 
-    IEnumerator numerator()
+    IEnumerator Blink()
     {
         go.SetActive(false);
         yield return new WaitForSeconds(3.0f);
         go.SetActive(true);
         yield return new WaitForSeconds(3.0f);
-        StartCoroutine(numerator());
+        StartCoroutine(Blink());
     }
 
 
